@@ -51,6 +51,7 @@ public class AdManager : MonoBehaviour
         instance = this;
         DontDestroyOnLoad(gameObject);
         AdShowCount = 0;
+        Advertisement.Initialize(GameID, TestMode);
     }
 
     public static bool CanShow
