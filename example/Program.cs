@@ -10,7 +10,6 @@ Screen.width = 1024;
 Screen.height = 768;
 Host.Asset("AdManager").AddComponent<AdManager>();
 Host.Boot(typeof(AdManager).Assembly);
-Console.WriteLine($"ad system loaded: {AdManager.instance != null}, ads initialized: {UnityEngine.Advertisements.Advertisement.isInitialized}");
 
 var camera = Host.Build("Main Camera", tag: "MainCamera");
 camera.transform.position = new Vector3(0, 5, -10);
@@ -147,7 +146,7 @@ for (int frame = 1; !clearPanel.gameObject.activeSelf; frame++)
     Input.mouseHeld = frame >= 30 && frame < 90;
     Input.mousePosition = new Vector3(512, 700, 0);
     Host.Frame(1 / 60f);
-    if (frame == 1) Console.WriteLine($"camera size {camera.GetComponent<Camera>().orthographicSize:F2}; level starts: {State()}");
+    if (frame == 1) Console.WriteLine($"ad system loaded: {AdManager.instance != null}, ready: {UnityEngine.Advertisements.Advertisement.isInitialized}; camera size {camera.GetComponent<Camera>().orthographicSize:F2}; level starts: {State()}");
     if (Input.mouseHeld) mouse.SendMessage("OnTriggerStay2D", floorCollider);
     if (frame == 89 || frame == 120) Console.WriteLine($"hill peak {hillPath.PathData[4].y:F2} (mouse held: {Input.mouseHeld})");
     if (frame % 60 == 0) Console.WriteLine($"{frame / 60} s: {State()}, background at {pieces[0].transform.position.x:F1}");

@@ -1,15 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-public class FractionSettingTests
+public class FractionSettingTests : Scene
 {
-    static FractionSetting Fraction()
-    {
-        var fraction = ScriptableObject.CreateInstance<FractionSetting>();
-        Host.Press(fraction, "Reset Chapter");
-        return fraction;
-    }
-
     [Fact]
     public void ResetChapterGivesThreeChaptersOfTenBranchesAndTheStarScoresFollowTheirIndex()
     {
@@ -21,5 +14,20 @@ public class FractionSettingTests
         Assert.Equal(100, fraction.GetLevelStarScore(2, 3, 3));
         Assert.Equal(0, fraction.GetLevelStarScore(2, 3, 4));
         Assert.Equal(0, fraction.GetLevelStarScore(2, 3, 0));
+    }
+
+    [Fact]
+    public void ALevelClearsAtOneStarAndIsRatedByTheHighestThresholdReached()
+    {
+        var fraction = Fraction();
+        Assert.False(fraction.CheckIsClearGame(1, 1, 19));
+        Assert.True(fraction.CheckIsClearGame(1, 1, 20));
+        Assert.Same(fraction.NotOpenSprite, fraction.SetMenuScoreSprite(1, 1, 19));
+        Assert.Same(fraction.NoStarSprite, fraction.SetCheckpointScoreSprite(1, 1, 19));
+        foreach (var (score, stars) in new[] { (20, 0), (49, 0), (50, 1), (99, 1), (100, 2) })
+        {
+            Assert.Same(fraction.StarScoreSprite[stars], fraction.SetMenuScoreSprite(1, 1, score));
+            Assert.Same(fraction.StarScoreSprite[stars], fraction.SetCheckpointScoreSprite(1, 1, score));
+        }
     }
 }
