@@ -67,7 +67,7 @@ namespace DG.Tweening
         public static Tween DOMove(this Transform transform, Vector3 endValue, float duration, bool snapping = false) =>
             DOTween.Make(transform, () => transform.position, v => transform.position = v, endValue, duration, Lerp);
 
-        public static Tween DOLocalMove(this Transform transform, Vector3 endValue, float duration, bool snapping = false) =>
+        public static Tween DOLocalMove(this Transform transform, Vector3 endValue, float duration) =>
             DOTween.Make(transform, () => transform.localPosition, v => transform.localPosition = v, endValue, duration, Lerp);
 
         public static Tween DOScale(this Transform transform, Vector3 endValue, float duration) =>
@@ -78,6 +78,6 @@ namespace DG.Tweening
                 (a, b, k) => new Color(a.r + (b.r - a.r) * k, a.g + (b.g - a.g) * k, a.b + (b.b - a.b) * k, a.a + (b.a - a.a) * k));
 
         // Drops the target's tweens where they stand.
-        public static int DOKill(this Component target, bool complete = false) => DOTween.tweens.RemoveAll(t => t.target == (object)target);
+        public static int DOKill(this Component target) => DOTween.tweens.RemoveAll(t => t.target == (object)target);
     }
 }

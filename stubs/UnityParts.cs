@@ -170,7 +170,7 @@ namespace UnityEngine
             Unload();
         }
 
-        internal static void Unload()
+        static void Unload()
         {
             foreach (var root in GameObject.All.Where(g => g.transform.parent == null && !g.kept && !g.asset).ToList())
                 Object.Destroy(root);

@@ -92,10 +92,10 @@ public abstract class Scene
         return panel;
     }
 
-    protected static void Camera(float y)
+    protected static void Camera()
     {
         var camera = Host.Build("Main Camera", tag: "MainCamera");
-        camera.transform.position = new Vector3(0, y, -10);
+        camera.transform.position = new Vector3(0, 5, -10);
         camera.AddComponent<UnityEngine.Camera>();
         camera.SetActive(true);
     }

@@ -7,7 +7,7 @@ public class TerrainTests : Scene
     [Fact]
     public void GroundPointsMoveLeftAndThePointPastPoint11ComesBackNearPoint1WithItsCollider()
     {
-        Camera(5);
+        Camera();
         var ground = Host.Build("Ground");
         var path = ground.AddComponent<Ferr2DT_PathTerrain>();
         path.PathData.AddRange(new[] { new Vector2(24, 0), new Vector2(24, 4) }.Concat(Enumerable.Range(0, 9).Select(i => new Vector2(20 - 4 * i, 4))).Concat(new[] { new Vector2(-16, 4), new Vector2(-16, 0) }));
@@ -32,7 +32,7 @@ public class TerrainTests : Scene
     {
         Screen.width = 1920;
         Screen.height = 1080;
-        Camera(5);
+        Camera();
         var hill = Host.Build("Hill");
         var path = hill.AddComponent<Ferr2DT_PathTerrain>();
         path.PathData.AddRange(Enumerable.Range(0, 7).Select(i => new Vector2(12 - 4 * i, 4)));
