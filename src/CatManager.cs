@@ -24,7 +24,7 @@ public class CatManager : MonoBehaviour
     public bool GetIsEagleing { get { return isEagleing; } }
     bool isEagleing;
 
-    float PreviousPosY;
+    float PreviousJumpHeight;
 
     [Sirenix.OdinInspector.BoxGroup("貓咪Animator"),SerializeField]
     private RuntimeAnimatorController CatAnimatorController;
@@ -141,26 +141,26 @@ public class CatManager : MonoBehaviour
         {
             isJumping = true;
             SoundManager.PlaySfx(SoundItem.JumpClip);
-            float _PreviousPosY = 0;
+            float _NowJumpHeight = 0;
             // Jumps alternate between normal and boosted: the boosted jump adds half the previous
             // height, e.g. height 2 then 2 + 2/2 = 3.
             if (isSecondJumped)
             {
-                _PreviousPosY = (PreviousPosY / 2) + _JumpHeight;
+                _NowJumpHeight = (PreviousJumpHeight / 2) + _JumpHeight;
                 isSecondJumped = false;
             }
             else
             {
-                _PreviousPosY = _JumpHeight;
+                _NowJumpHeight = _JumpHeight;
                 isSecondJumped = true;
             }
 
             // Velocity is zeroed so every jump has the same impulse whether the cat is rising or
             // falling.
             CatRigidbody.velocity = new Vector2(0, 0);
-            CatRigidbody.AddForce(Vector3.up * _PreviousPosY * JumpHeightToForce);
+            CatRigidbody.AddForce(Vector3.up * _NowJumpHeight * JumpHeightToForce);
             CatAnimator.SetBool("Jump", true);
-            PreviousPosY = _PreviousPosY;
+            PreviousJumpHeight = _NowJumpHeight;
         }
     }
 

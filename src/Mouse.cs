@@ -26,26 +26,26 @@ public class Mouse : MonoBehaviour
             Collider.transform.position = new Vector2(Collider.transform.position.x, 4f);
         }
         // The hill peak stays between 4 and 8.
-        var QQ = Mathf.Clamp(transform.position.y, 4f, 8f);
+        var PeakY = Mathf.Clamp(transform.position.y, 4f, 8f);
         if (isClicked)
         {
-            Collider.transform.position = new Vector2(Collider.transform.position.x, QQ);
+            Collider.transform.position = new Vector2(Collider.transform.position.x, PeakY);
 
-            // Since QQ is at least 4, c always comes out 4, keeping the shoulder points at ground
-            // level.
-            var c = Mathf.Min((QQ + 4f) / 2f, 4f);
+            // Since PeakY is at least 4, ShoulderY always comes out 4, keeping the shoulder points at
+            // ground level.
+            var ShoulderY = Mathf.Min((PeakY + 4f) / 2f, 4f);
             // Points 2 to 6 span 16 units centred on the collider, so PathData needs at least 7
             // points.
             _terrain.PathData[2] = new Vector2(Collider.transform.position.x + 8f, 4f);
-            _terrain.PathData[3] = new Vector2(Collider.transform.position.x + 4f, c);
-            _terrain.PathData[4] = new Vector2(Collider.transform.position.x, QQ);
-            _terrain.PathData[5] = new Vector2(Collider.transform.position.x - 4f, c);
+            _terrain.PathData[3] = new Vector2(Collider.transform.position.x + 4f, ShoulderY);
+            _terrain.PathData[4] = new Vector2(Collider.transform.position.x, PeakY);
+            _terrain.PathData[5] = new Vector2(Collider.transform.position.x - 4f, ShoulderY);
             _terrain.PathData[6] = new Vector2(Collider.transform.position.x - 8f, 4f);
         }
         // Rebuilt every frame so the release tween also shows.
         _terrain.Build(false);
         // Set after the path, so the next frame's hill is centred on this mouse x.
-        Collider.transform.position = new Vector2(transform.position.x, QQ);
+        Collider.transform.position = new Vector2(transform.position.x, PeakY);
     }
 
     private void Change(float Before, float End, bool isUp)
@@ -83,11 +83,11 @@ public class Mouse : MonoBehaviour
 
     private void SetPointPosition(float PointY)
     {
-        var c = Mathf.Min((PointY + 4f) / 2f, 4f);
+        var ShoulderY = Mathf.Min((PointY + 4f) / 2f, 4f);
         _terrain.PathData[2] = new Vector2(Collider.transform.position.x + 8f, 4f);
-        _terrain.PathData[3] = new Vector2(Collider.transform.position.x + 4f, c);
+        _terrain.PathData[3] = new Vector2(Collider.transform.position.x + 4f, ShoulderY);
         _terrain.PathData[4] = new Vector2(Collider.transform.position.x, PointY);
-        _terrain.PathData[5] = new Vector2(Collider.transform.position.x - 4f, c);
+        _terrain.PathData[5] = new Vector2(Collider.transform.position.x - 4f, ShoulderY);
         _terrain.PathData[6] = new Vector2(Collider.transform.position.x - 8f, 4f);
     }
 }

@@ -25,7 +25,7 @@ public class Star : MonoBehaviour
     private void OnEnable()
     {
         // One second matches the tween length, so the burst ends just as it returns to the pool.
-        StartCoroutine(DelayChageCup());
+        StartCoroutine(DelayBackToPool());
         for (int i = 0; i < StarObj.Length; i++)
         {
             StarObj[i].color = new Color(1, 1, 1, 1);
@@ -38,7 +38,7 @@ public class Star : MonoBehaviour
         }
     }
 
-    private IEnumerator DelayChageCup()
+    private IEnumerator DelayBackToPool()
     {
         yield return new WaitForSeconds(1f);
         Pool.Instance.BackToPool(this.gameObject);
