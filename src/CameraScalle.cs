@@ -16,7 +16,7 @@ public class CameraScalle : MonoBehaviour
     {
         // At 1920x1080 this gives 5; at 1024x768 it gives about 6.67, so taller screens show more
         // height.
-        newOrthographicSize = (float)Screen.height / (float)Screen.width * baseWidth / baseHeight * baseOrthographicSize;
+        newOrthographicSize = (float)Screen.height / Screen.width * baseWidth / baseHeight * baseOrthographicSize;
         // Max keeps wider-than-base screens at the base size instead of shrinking it.
         gameObject.GetComponent<Camera>().orthographicSize = Mathf.Max(newOrthographicSize, baseOrthographicSize);
     }

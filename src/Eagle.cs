@@ -20,7 +20,6 @@ public class Eagle : MonoBehaviour
     private void Start()
     {
         levelSetting = LevelSetting.Instance;
-        var rushGameManager = RushGameManager.instance;
     }
 
     private void Update()
